@@ -21,6 +21,12 @@ namespace ZenlaNia.Core.ContentManagement.Shared.Models
         /// </summary>
         public byte StartColumn { get => _startColumn; set => _startColumn = Clamp(value, LayoutSettings.MinStartColumn, LayoutSettings.MaxStartColumn); }
         public byte EndColumn { get => _endColumn; set => _endColumn = Clamp(value, LayoutSettings.MinEndColumn, LayoutSettings.MaxEndColumn); }
+        /// <summary>
+        /// A shadow container keeps its columns but shows nothing.
+        /// </summary>
+        public bool IsShadow { get; set; }
+        public LayoutContainerDefault Default { get; set; } = new();
+        public List<Item> Items { get; set; } = new();
 
         /// <summary>
         /// Values below min become min, values above max become max, and the rest pass through.
@@ -30,6 +36,17 @@ namespace ZenlaNia.Core.ContentManagement.Shared.Models
         {
             return value is null ? default : value.CompareTo(min) < 0 ? min : value.CompareTo(max) > 0 ? max : value;
         }
+    }
+
+    /// <summary>
+    /// The component that fills a container: Type is the assembly-qualified name of an
+    /// ILayoutContainer component, as ILayoutContainer.FullName gives it, and Configuration is
+    /// handed to it. An empty Type shows the container's items as content slots.
+    /// </summary>
+    public class LayoutContainerDefault
+    {
+        public string? Type { get; set; }
+        public string? Configuration { get; set; }
     }
 
     /// <summary>

@@ -41,12 +41,10 @@ namespace ZenlaNia.Core.ContentManagement.Shared.Services
         public ActiveEditingContext ActiveContext
         {
             get => _activeContext;
-            // Subscribers are notified before the field changes, so reading ActiveContext in a
-            // handler still gives the old context.
             private set
             {
-                EditingContextChanged.Invoke(this, value);
                 _activeContext = value;
+                EditingContextChanged?.Invoke(this, value);
             }
         }
         private ActiveEditingContext _activeContext = new();
@@ -87,6 +85,7 @@ namespace ZenlaNia.Core.ContentManagement.Shared.Services
         /// </summary>
         public async void OpenTraderLayout(TraderLayout? layout)
         {
+            IsEditingLayout = true;
             ActiveContext = new ActiveEditingContext
             {
                 EditingContext = EditorType.Layout,

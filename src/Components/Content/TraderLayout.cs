@@ -99,7 +99,7 @@ namespace ZenlaNia.Core.ContentManagement.Shared.Components.Content
                         builder.OpenElement(20, "div");
                         // Width is the column span. For example, start 1 and end 5 gives
                         // "col-md-4".
-                        builder.AddAttribute(21, "class", $"g-0 col-md-{container.GridColumnEnd - container.GridColumnStart}");
+                        builder.AddAttribute(21, "class", $"g-0 col-md-{container.EndColumn - container.StartColumn}");
                         builder.AddAttribute(22, CssScope);
                         // A shadow container keeps its column width but renders empty.
                         if (!container.IsShadow)
