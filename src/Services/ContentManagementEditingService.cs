@@ -89,9 +89,9 @@ namespace ZenlaNia.Core.ContentManagement.Shared.Services
             ActiveContext = new ActiveEditingContext
             {
                 EditingContext = EditorType.Layout,
-                Key=layout.Scope
+                Key=layout?.Scope
             };
-            TraderLayoutChanged.Invoke(this, layout);
+            TraderLayoutChanged?.Invoke(this, layout);
         }
 
         public void CloseTraderLayout()
@@ -103,7 +103,7 @@ namespace ZenlaNia.Core.ContentManagement.Shared.Services
                 EditingContext = EditorType.None,
                 Key = null
             };
-            TraderLayoutChanged.Invoke(this, null);
+            TraderLayoutChanged?.Invoke(this, null);
         }
     }
 }

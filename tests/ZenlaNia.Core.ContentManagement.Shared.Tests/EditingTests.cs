@@ -96,6 +96,22 @@ namespace ZenlaNia.Core.ContentManagement.Shared.Tests
         }
 
         [Fact]
+        public void ServiceWorksWithNoSubscribersAndANullLayout()
+        {
+            var editing = new ContentManagementEditingService();
+
+            editing.ToggleEditing();
+            editing.OpenTraderLayout(null);
+            Assert.Equal(EditorType.Layout, editing.ActiveContext.EditingContext);
+            Assert.Null(editing.ActiveContext.Key);
+            editing.CloseTraderLayout();
+            editing.ToggleEditing();
+
+            Assert.False(editing.IsEditing);
+            Assert.False(editing.IsEditingLayout);
+        }
+
+        [Fact]
         public async Task EditLayoutShowsTheEditorUntilClosed()
         {
             var cut = Render<TraderLayout>(p => p.Add(c => c.Scope, "home"));
