@@ -45,7 +45,7 @@ namespace ZenlaNia.Core.ContentManagement.Shared.Components.Content
         public IContentManagementApi ContentManagementApi { get; set; }
 
         [Inject]
-        public IRenderContentSlotService ConentSlotService { get; set; }
+        public IRenderContentSlotService ContentSlotService { get; set; }
 
         [Inject]
         public IJSRuntime JsRuntime { get; set; }
@@ -153,19 +153,19 @@ namespace ZenlaNia.Core.ContentManagement.Shared.Components.Content
         /// </summary>
         public async void Reload()
         {
-            if (ConentSlotService == null)
+            if (ContentSlotService == null)
             {
                 return;
             }
 
-            var content = await ConentSlotService.Get(ContentKey, true);
+            var content = await ContentSlotService.Get(ContentKey, true);
             Model = content ?? "";
             StateHasChanged();
         }
 
         protected override async Task OnParametersSetAsync()
         {
-            var content = await ConentSlotService.Get(ContentKey);
+            var content = await ContentSlotService.Get(ContentKey);
             Model = content ?? "";
             // When Native is set, Scope must be an assembly-qualified type name. If it does not
             // resolve, _nativeType is null and the slot renders through TraderComponent instead.
